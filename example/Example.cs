@@ -58,7 +58,7 @@ public static class Example
 		}
 	}
 
-	// Sets one line's input and plays it (half a second by default).
+	// Sets one line's input and plays it.
 	public static void Feed (string line, float seconds = 0.5f)
 	{
 		buttons.Clear ();

@@ -49,6 +49,7 @@ public class Done_GameController : MonoBehaviour
 		{
 			if (Input.GetButton ("Fire1"))
 			{
+				Time.timeScale = 1f;
 				Application.LoadLevel(Application.loadedLevel);
 			}
 		}

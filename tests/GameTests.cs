@@ -33,7 +33,7 @@ public class GameTests
 		Play (0.1f); Feed ("die", 3);
 		Assert.Equal ("Wave Number: 1Game Over!", game.uilabelRestart.text + game.uilabelGameOver.text);
 		Play (1); Assert.Equal ("Tap for Restart", game.uilabelRestart.text);
-		Feed ("fire", 0.1f); Assert.Empty (game.uilabelGameOver.text);
+		Feed ("esc"); Feed ("fire", 0.1f); Assert.Equal ((1, ""), (Time.timeScale, game.uilabelGameOver.text));
 	}
 
 	[Fact]
