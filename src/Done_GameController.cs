@@ -14,7 +14,6 @@ public class Done_GameController : MonoBehaviour
 	public UILabel uilabelGameOver;
 	public UILabel uilabelScore;
 	public GameObject menu;
-	Rigidbody sdsd;
 	Done_PlayerController playermovement;
 
 	private bool gameOver;
